@@ -8,11 +8,11 @@ public class CheckWin : MonoBehaviour
 
     void Update()
     {
-        // The win banner's renderer being enabled is the win signal. Play() restarts the clip
-        // every frame while it stays enabled.
+        // The win banner's renderer being enabled is the win signal. The clip starts once: it is
+        // not restarted while it plays.
         if (GetComponent<SpriteRenderer>().enabled)
         {
-            CompleteSource.Play();
+            if (!CompleteSource.isPlaying) CompleteSource.Play();
             if (Input.GetKeyDown(Restart))
             {
                 SceneManager.LoadScene("lvl1");
