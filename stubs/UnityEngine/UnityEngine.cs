@@ -95,7 +95,6 @@ namespace UnityEngine
         }
         public Transform parent
         {
-            get => up;
             set { var p = position; up = value; position = p; }
         }
     }
