@@ -41,8 +41,8 @@ public static class Game
         bird.AddComponent<CircleCollider2D>();
         var body = bird.AddComponent<Rigidbody2D>();
         var spring = bird.AddComponent<SpringJoint2D>();
-        var sl = bird.AddComponent<Throw>();
-        (sl.R, sl.Sling, sl.S) = (body, sling, spring);
+        var thrower = bird.AddComponent<Throw>();
+        (thrower.R, thrower.Sling, thrower.S) = (body, sling, spring);
         var trail = New("Trail", -5, -1);
         trail.transform.parent = bird.transform;
         bird.AddComponent<Trail>().trailRendererObject = trail;
