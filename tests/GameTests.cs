@@ -2,9 +2,9 @@ using UnityEngine;
 using Xunit;
 
 // Each test plays lvl1 as the start loads it; the engine's state is static, so they stay in one class.
-public class JobTests
+public class GameTests
 {
-    public JobTests() => Game.Start();
+    public GameTests() => Game.Start();
 
     static void Play(params string[] lines)
     {

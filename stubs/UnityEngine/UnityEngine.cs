@@ -86,16 +86,16 @@ namespace UnityEngine
     public class Transform
     {
         Vector3 local;
-        Transform up;
+        Transform parentTransform;
         public Quaternion rotation;
         public Vector3 position
         {
-            get => up == null ? local : up.position + local;
-            set => local = up == null ? value : value - up.position;
+            get => parentTransform == null ? local : parentTransform.position + local;
+            set => local = parentTransform == null ? value : value - parentTransform.position;
         }
         public Transform parent
         {
-            set { var p = position; up = value; position = p; }
+            set { var p = position; parentTransform = value; position = p; }
         }
     }
 
